@@ -135,13 +135,17 @@ static int has_title(int handle, unsigned process_id, const char *title, const v
     return strcmp(title, (const char *)wanted) == 0;
 }
 
-static int close_if_owned(int handle, unsigned process_id, const char *title, const void *owner)
+static void remove_window(int handle)
 {
     char path[4096], name[32];
-    if (process_id == *(const unsigned *)owner) {
-        snprintf(name, sizeof name, "windows/%d", handle);
-        remove(wince_path(name, path, sizeof path));
-    }
+    snprintf(name, sizeof name, "windows/%d", handle);
+    remove(wince_path(name, path, sizeof path));
+}
+
+static int close_if_owned(int handle, unsigned process_id, const char *title, const void *owner)
+{
+    if (process_id == *(const unsigned *)owner)
+        remove_window(handle);
     return 0;
 }
 
@@ -152,11 +156,8 @@ int FindWindow(const char *class_name, const char *window_name)
 
 int SendMessage(int window, uint32_t message, int w_param, int l_param)
 {
-    char path[4096], name[32];
-    if (message == 0x10 && window > 0) { /* WM_CLOSE */
-        snprintf(name, sizeof name, "windows/%d", window);
-        remove(wince_path(name, path, sizeof path));
-    }
+    if (message == 0x10 && window > 0) /* WM_CLOSE */
+        remove_window(window);
     return 0;
 }
 
