@@ -43,10 +43,11 @@ int CeRunAppAtTime(const char *app, const SYSTEMTIME *time)
         fclose(file);
     }
     if (time) {
-        fprintf(stream, "%s\t%04u-%02u-%02u %02u:%02u:%02u\n", app, time->year, time->month,
-                time->day, time->hour, time->minute, time->second);
-        fprintf(stderr, "CeRunAppAtTime: %s at %04u-%02u-%02u %02u:%02u:%02u\n", app, time->year,
-                time->month, time->day, time->hour, time->minute, time->second);
+        char when[48];
+        snprintf(when, sizeof when, "%04u-%02u-%02u %02u:%02u:%02u", time->year, time->month,
+                 time->day, time->hour, time->minute, time->second);
+        fprintf(stream, "%s\t%s\n", app, when);
+        fprintf(stderr, "CeRunAppAtTime: %s at %s\n", app, when);
     } else {
         fprintf(stderr, "CeRunAppAtTime: %s cleared\n", app);
     }
