@@ -37,19 +37,23 @@ namespace AutoSyncBT_Settings
             // A blank entry at index 0 is the fallback when the saved name is no longer in the
             // phonebook. Saving rejects this blank entry.
             cmb_BTConnName.Items.Add("");
-            for (int i = 0; i < rkey_BTComm.GetSubKeyNames().Length; i++)
+            // A device without a phonebook key yet lists the blank entry alone.
+            if (rkey_BTComm != null)
             {
-                cmb_BTConnName.Items.Add(rkey_BTComm.GetSubKeyNames()[i]);
+                for (int i = 0; i < rkey_BTComm.GetSubKeyNames().Length; i++)
+                {
+                    cmb_BTConnName.Items.Add(rkey_BTComm.GetSubKeyNames()[i]);
+                }
+                rkey_BTComm.Close();
             }
-            rkey_BTComm.Close();
 
 
             ////Settings auswerten
 
             RegistryKey einstellungen = Registry.CurrentUser.OpenSubKey(@"AutoSyncBT");
-            if (einstellungen != null && einstellungen.GetValue("BTConnName") != null)
+            if (einstellungen != null)
             {
-                if (cmb_BTConnName.Items.Contains(einstellungen.GetValue("BTConnName").ToString()))
+                if (einstellungen.GetValue("BTConnName") != null && cmb_BTConnName.Items.Contains(einstellungen.GetValue("BTConnName").ToString()))
                 {
                     cmb_BTConnName.SelectedIndex = cmb_BTConnName.Items.IndexOf(einstellungen.GetValue("BTConnName").ToString());
                 }
@@ -58,9 +62,9 @@ namespace AutoSyncBT_Settings
                     cmb_BTConnName.SelectedIndex = 0;
                 }
                 // The TrackBar accepts only 1 to 30, so the stored TimeToSync must lie in that
-                // range.
-                tb_TimeToSync.Value = Convert.ToInt32(einstellungen.GetValue("TimeToSync"));
-                if (Convert.ToInt32(einstellungen.GetValue("ShutDownBth")) == 1)
+                // range. Where only a schedule was saved, both keep the window's defaults.
+                tb_TimeToSync.Value = Convert.ToInt32(einstellungen.GetValue("TimeToSync", tb_TimeToSync.Value));
+                if (Convert.ToInt32(einstellungen.GetValue("ShutDownBth", 1)) == 1)
                 {
                     chk_Bluetooth.Checked = true;
                 }
@@ -192,6 +196,8 @@ namespace AutoSyncBT_Settings
             Int64 filetime = 0;
             Int64 localtime = 0;
             SystemTime st = new SystemTime();
+            // The clock is read once, so the parts of a run time all come from the same reading.
+            DateTime now = DateTime.Now;
             if (radio_manual.Checked)
             {
                 RegistryKey rkey_Planung = Registry.CurrentUser.CreateSubKey(@"AutoSyncBT");
@@ -217,7 +223,7 @@ namespace AutoSyncBT_Settings
                     rkey_Planung.Close();
                     // The candidate is the next clock hour at the chosen minute. For example, at
                     // 14:40 with minute 15 it is 15:15, and at 14:05 it is still 15:15.
-                    newTime = new DateTime(DateTime.Now.AddHours(1).Year, DateTime.Now.AddHours(1).Month, DateTime.Now.AddHours(1).Day, DateTime.Now.AddHours(1).Hour, Start_Minute, 0, 0);
+                    newTime = new DateTime(now.AddHours(1).Year, now.AddHours(1).Month, now.AddHours(1).Day, now.AddHours(1).Hour, Start_Minute, 0, 0);
                     // If the candidate falls inside the window, the program runs then. Otherwise
                     // it waits for the window's start hour.
                     if (Funktionen.TimeIsInRange(Start_Stunde, Start_Minute, Ende_Stunde, Ende_Minute, newTime.Hour, newTime.Minute))
@@ -238,7 +244,7 @@ namespace AutoSyncBT_Settings
                         // at 06:xx the next morning.
                         while (newTime.Hour != Start_Stunde)
                         {
-                            newTime = new DateTime(DateTime.Now.AddHours(counter).Year, DateTime.Now.AddHours(counter).Month, DateTime.Now.AddHours(counter).Day, DateTime.Now.AddHours(counter).Hour, Start_Minute, 0, 0);
+                            newTime = new DateTime(now.AddHours(counter).Year, now.AddHours(counter).Month, now.AddHours(counter).Day, now.AddHours(counter).Hour, Start_Minute, 0, 0);
                             counter++;
                         }
                         filetime = newTime.ToFileTime();
@@ -258,14 +264,14 @@ namespace AutoSyncBT_Settings
                     rkey_Planung.SetValue("Start_Stunde", Start_Stunde, RegistryValueKind.DWord);
                     rkey_Planung.SetValue("Start_Minute", Start_Minute, RegistryValueKind.DWord);
                     rkey_Planung.Close();
-                    newTime = new DateTime(DateTime.Now.AddHours(1).Year, DateTime.Now.AddHours(1).Month, DateTime.Now.AddHours(1).Day, DateTime.Now.AddHours(1).Hour, Start_Minute, 0, 0);
+                    newTime = new DateTime(now.AddHours(1).Year, now.AddHours(1).Month, now.AddHours(1).Day, now.AddHours(1).Hour, Start_Minute, 0, 0);
                     // The counter starts at 2 because the +1 hour candidate was already built
                     // above. A start hour equal to the next hour runs in under one hour, not a day
                     // later.
                     int counter = 2;
                     while (newTime.Hour != Start_Stunde)
                     {
-                        newTime = new DateTime(DateTime.Now.AddHours(counter).Year, DateTime.Now.AddHours(counter).Month, DateTime.Now.AddHours(counter).Day, DateTime.Now.AddHours(counter).Hour, Start_Minute, 0, 0);
+                        newTime = new DateTime(now.AddHours(counter).Year, now.AddHours(counter).Month, now.AddHours(counter).Day, now.AddHours(counter).Hour, Start_Minute, 0, 0);
                         counter++;
                     }
                     // The same UTC to local to SystemTime conversion applies as in the hourly

@@ -28,6 +28,8 @@ namespace AutoSyncBT_silent
             Int32 fenster;
             UInt32 id;
             DateTime systemStarttime;
+            // The clock is read once, so the parts of a start time all come from the same reading.
+            DateTime now = DateTime.Now;
 
             long fileTime = 0;
             long localTime = 0;
@@ -40,7 +42,7 @@ namespace AutoSyncBT_silent
             BluetoothRadio.PrimaryRadio.Mode = RadioMode.Connectable;
             settings = Registry.CurrentUser.OpenSubKey("AutoSyncBT");
 
-            btName = settings.GetValue("BTConnName").ToString();
+            btName = Convert.ToString(settings.GetValue("BTConnName"));
             time = Convert.ToInt32(settings.GetValue("TimeToSync"));
             shutDown = Convert.ToInt32(settings.GetValue("ShutDownBth"));
             planung = Convert.ToInt32(settings.GetValue("Planung"));
@@ -54,7 +56,7 @@ namespace AutoSyncBT_silent
                 return;
             }
 
-            if (planung == 1) //Täglich
+            if (planung == 1) // Stündlich
             {
                 start_stunde = Convert.ToInt32(settings.GetValue("Start_Stunde"));
                 start_minute = Convert.ToInt32(settings.GetValue("Start_Minute"));
@@ -63,7 +65,7 @@ namespace AutoSyncBT_silent
 
                 // Candidate next start is the coming hour at the configured minute, e.g. at 14:20
                 // with start_minute 5 it becomes 15:05.
-                systemStarttime = new DateTime(DateTime.Now.AddHours(+1).Year, DateTime.Now.AddHours(+1).Month, DateTime.Now.AddHours(+1).Day, DateTime.Now.AddHours(+1).Hour, start_minute, 0, 0);
+                systemStarttime = new DateTime(now.AddHours(+1).Year, now.AddHours(+1).Month, now.AddHours(+1).Day, now.AddHours(+1).Hour, start_minute, 0, 0);
 
                 // Inside the window the program reschedules itself for the next hour; outside it,
                 // it waits for the first start hour.
@@ -84,7 +86,7 @@ namespace AutoSyncBT_silent
                         // Steps forward one hour per round from now until the hour equals
                         // start_stunde, so the next run is at most 24 hours away, on the matching
                         // hour at start_minute.
-                        systemStarttime = new DateTime(DateTime.Now.AddHours(+c).Year, DateTime.Now.AddHours(+c).Month, DateTime.Now.AddHours(+c).Day, DateTime.Now.AddHours(+c).Hour, start_minute, 0, 0);
+                        systemStarttime = new DateTime(now.AddHours(+c).Year, now.AddHours(+c).Month, now.AddHours(+c).Day, now.AddHours(+c).Hour, start_minute, 0, 0);
                         c++;
                     }
 
@@ -95,19 +97,19 @@ namespace AutoSyncBT_silent
                 }
 
             }
-            if (planung == 2) // Stündlich
+            if (planung == 2) // Täglich
             {
                 start_stunde = Convert.ToInt32(settings.GetValue("Start_Stunde"));
                 start_minute = Convert.ToInt32(settings.GetValue("Start_Minute"));
 
-                systemStarttime = new DateTime(DateTime.Now.AddHours(+1).Year, DateTime.Now.AddHours(+1).Month, DateTime.Now.AddHours(+1).Day, DateTime.Now.AddHours(+1).Hour, start_minute, 0, 0);
+                systemStarttime = new DateTime(now.AddHours(+1).Year, now.AddHours(+1).Month, now.AddHours(+1).Day, now.AddHours(+1).Hour, start_minute, 0, 0);
 
                 int g = 2;
-                // Same hour search as the daily case, but starting two hours ahead; if
+                // Same hour search as the hourly case, but starting two hours ahead; if
                 // start_stunde is not between 0 and 23 this loop never ends.
                 while ((systemStarttime.Hour) != start_stunde)
                 {
-                    systemStarttime = new DateTime(DateTime.Now.AddHours(+g).Year, DateTime.Now.AddHours(+g).Month, DateTime.Now.AddHours(+g).Day, DateTime.Now.AddHours(+g).Hour, start_minute, 0, 0);
+                    systemStarttime = new DateTime(now.AddHours(+g).Year, now.AddHours(+g).Month, now.AddHours(+g).Day, now.AddHours(+g).Hour, start_minute, 0, 0);
                     g++;
                 }
 

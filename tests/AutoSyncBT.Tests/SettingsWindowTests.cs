@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -76,6 +77,21 @@ namespace AutoSyncBT.Tests
             Assert.Equal("15", Control<ComboBox>("cmb_from_min").SelectedItem);
             Assert.Equal("17", Control<ComboBox>("cmb_to_hour").SelectedItem);
             Assert.Equal("45", Control<ComboBox>("cmb_to_min").SelectedItem);
+            form.Dispose();
+
+            // A device without a phonebook key yet (Mono keeps it in this folder) still opens the
+            // window, with the blank entry alone.
+            string phonebook = Path.Combine(Environment.GetEnvironmentVariable("HOME"), ".mono", "registry", "CurrentUser", "comm", "rasbook");
+            Directory.Move(phonebook, phonebook + ".away");
+            try
+            {
+                Open();
+                Assert.Single(Control<ComboBox>("cmb_BTConnName").Items);
+            }
+            finally
+            {
+                Directory.Move(phonebook + ".away", phonebook);
+            }
         }
     
         [Fact]
