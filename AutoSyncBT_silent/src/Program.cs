@@ -22,10 +22,9 @@ namespace AutoSyncBT_silent
             int time, shutDown, planung, start_stunde, start_minute, ende_stunde, ende_minute;
 
             Process p = new Process();
-            Process p2 = new Process();
 
-            Int32 Fenster = 0;
-            Int32 fenster;
+            Int32 syncFenster = 0;
+            Int32 rapiFenster;
             UInt32 id;
             DateTime systemStarttime;
             // The clock is read once, so the parts of a start time all come from the same reading.
@@ -65,7 +64,7 @@ namespace AutoSyncBT_silent
 
                 // Candidate next start is the coming hour at the configured minute, e.g. at 14:20
                 // with start_minute 5 it becomes 15:05.
-                systemStarttime = new DateTime(now.AddHours(+1).Year, now.AddHours(+1).Month, now.AddHours(+1).Day, now.AddHours(+1).Hour, start_minute, 0, 0);
+                systemStarttime = new DateTime(now.AddHours(1).Year, now.AddHours(1).Month, now.AddHours(1).Day, now.AddHours(1).Hour, start_minute, 0, 0);
 
                 // Inside the window the program reschedules itself for the next hour; outside it,
                 // it waits for the first start hour.
@@ -80,14 +79,14 @@ namespace AutoSyncBT_silent
                 }
                 else
                 {
-                    int c = 1;
-                    while ((systemStarttime.Hour) != start_stunde)
+                    int counter = 1;
+                    while (systemStarttime.Hour != start_stunde)
                     {
                         // Steps forward one hour per round from now until the hour equals
                         // start_stunde, so the next run is at most 24 hours away, on the matching
                         // hour at start_minute.
-                        systemStarttime = new DateTime(now.AddHours(+c).Year, now.AddHours(+c).Month, now.AddHours(+c).Day, now.AddHours(+c).Hour, start_minute, 0, 0);
-                        c++;
+                        systemStarttime = new DateTime(now.AddHours(counter).Year, now.AddHours(counter).Month, now.AddHours(counter).Day, now.AddHours(counter).Hour, start_minute, 0, 0);
+                        counter++;
                     }
 
                     fileTime = systemStarttime.ToFileTime();
@@ -102,15 +101,15 @@ namespace AutoSyncBT_silent
                 start_stunde = Convert.ToInt32(settings.GetValue("Start_Stunde"));
                 start_minute = Convert.ToInt32(settings.GetValue("Start_Minute"));
 
-                systemStarttime = new DateTime(now.AddHours(+1).Year, now.AddHours(+1).Month, now.AddHours(+1).Day, now.AddHours(+1).Hour, start_minute, 0, 0);
+                systemStarttime = new DateTime(now.AddHours(1).Year, now.AddHours(1).Month, now.AddHours(1).Day, now.AddHours(1).Hour, start_minute, 0, 0);
 
-                int g = 2;
+                int counter = 2;
                 // Same hour search as the hourly case, but starting two hours ahead; if
                 // start_stunde is not between 0 and 23 this loop never ends.
-                while ((systemStarttime.Hour) != start_stunde)
+                while (systemStarttime.Hour != start_stunde)
                 {
-                    systemStarttime = new DateTime(now.AddHours(+g).Year, now.AddHours(+g).Month, now.AddHours(+g).Day, now.AddHours(+g).Hour, start_minute, 0, 0);
-                    g++;
+                    systemStarttime = new DateTime(now.AddHours(counter).Year, now.AddHours(counter).Month, now.AddHours(counter).Day, now.AddHours(counter).Hour, start_minute, 0, 0);
+                    counter++;
                 }
 
                 fileTime = systemStarttime.ToFileTime();
@@ -155,8 +154,8 @@ namespace AutoSyncBT_silent
                 p.StartInfo.FileName = @"\Windows\repllog.exe";
                 p.Start();
 
-                // Gives the connection window up to 20 to appear before the wait loop starts
-                // checking for it.
+                // Gives the connection window up to 20 seconds to appear before the wait loop
+                // starts checking for it.
                 Methoden.WaitForWindowExists("Verbunden mit " + btName, 20);
 
                 // Polls every 10 seconds while the sync window stays open; time * 6 rounds of 10 s
@@ -167,15 +166,15 @@ namespace AutoSyncBT_silent
                     API_Methoden.SystemIdleTimerReset();
                 }
 
-                Fenster = API_Funktionen.FindWindow(null, "Verbunden mit " + btName);
+                syncFenster = API_Funktionen.FindWindow(null, "Verbunden mit " + btName);
                 // 0x10 is WM_CLOSE, which closes the connection window once the time is up or the
                 // link has dropped.
-                API_Funktionen.SendMessage(Fenster, (uint)0x10, 0, 0);
+                API_Funktionen.SendMessage(syncFenster, 0x10, 0, 0);
 
                 // The remote API client process is ended as well, so no connection stays open
                 // after the sync.
-                fenster = API_Funktionen.FindWindow(null, "Remote API Client");
-                API_Funktionen.GetWindowThreadProcessId(fenster, out id);
+                rapiFenster = API_Funktionen.FindWindow(null, "Remote API Client");
+                API_Funktionen.GetWindowThreadProcessId(rapiFenster, out id);
                 API_Funktionen.TerminateProcess(id, 0);
 
 
